@@ -87,4 +87,45 @@ static class Scene
     }
 
     public static int Count(string tag) => GameObject.FindGameObjectsWithTag(tag).Length;
+
+    /// <summary>
+    /// An inactive orb, player, mine and grunt, and an active enemy that stands still, each with a
+    /// Rigidbody2D and its tag.
+    /// </summary>
+    public static (OrbPoints orb, Stats player, Mine mine, Grunt grunt, AI enemy) Targets()
+    {
+        OrbPoints orb = Make("Orb", "Orb", false).AddComponent<OrbPoints>();
+        Stats player = Make("Player", "Player", false).AddComponent<Stats>();
+        Mine mine = Make("Mine", "Mine", false).AddComponent<Mine>();
+        Grunt grunt = Make("Grunt", "Grunt", false).AddComponent<Grunt>();
+        AI enemy = Make("Enemy", "Enemy").AddComponent<AI>();
+        enemy.health = 100;
+        foreach (Component c in new Component[] { orb, player, mine, grunt, enemy })
+        {
+            c.gameObject.AddComponent<Rigidbody2D>();
+        }
+        return (orb, player, mine, grunt, enemy);
+    }
+
+    /// <summary>
+    /// Delivers one particle hit from the weapon to each target.
+    /// </summary>
+    public static void Hit(Component weapon, params Component[] targets)
+    {
+        foreach (Component t in targets)
+        {
+            weapon.gameObject.SendMessage("OnParticleCollision", t.gameObject);
+        }
+    }
+
+    /// <summary>
+    /// A template of a weapon's part: inactive, tagged, with an AudioSource and a Rigidbody2D.
+    /// </summary>
+    public static T Template<T>(string name, string tag) where T : Component, new()
+    {
+        GameObject g = Make(name, tag, false);
+        g.AddComponent<AudioSource>();
+        g.AddComponent<Rigidbody2D>();
+        return g.AddComponent<T>();
+    }
 }
