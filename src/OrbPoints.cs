@@ -27,17 +27,15 @@ public class OrbPoints : MonoBehaviour
     {   
         if(OrbHealth <=0)
         {
-            // Spawner counts are matched by exact object name; a renamed or cloned orb will not
-            // decrement any count.
-            if(gameObject.name == "LowOrb 1")
+            if(gameObject.name.StartsWith("LowOrb 1"))
             {
                orbspawn.Orb1Count--; 
             }
-            if(gameObject.name == "MedOrb" )
+            if(gameObject.name.StartsWith("MedOrb"))
             {
                orbspawn.Orb2Count--; 
             }
-            if(gameObject.name == "HighOrb" )
+            if(gameObject.name.StartsWith("HighOrb"))
             {
                orbspawn.Orb3Count--; 
             }

@@ -33,8 +33,7 @@ public class blackhole : MonoBehaviour
         {
             timer.y = Time.time - timer.x;
 
-            // This subtracts from x and adds to y, since the y term is negative.
-            coll.gameObject.transform.localScale -= new Vector3(0.005f, -0.005f, 0f);        //Make the player small
+            coll.gameObject.transform.localScale -= new Vector3(0.005f, 0.005f, 0f);        //Make the player small
 
             if (timer.y > howLongInBH)
             {

@@ -42,6 +42,7 @@ static class Scene
         p.AddComponent<Rigidbody2D>();
         p.AddComponent<Movement>();
         p.AddComponent<PlayerTimeTrialScript>();
+        p.AddComponent<Collider2D>();
         Stats s = p.AddComponent<Stats>();
         s.ass = p.AddComponent<AudioSource>();
         s.ass2 = Make("Low Health Sound").AddComponent<AudioSource>();
