@@ -58,10 +58,15 @@ namespace UnityEngine
         }
 
         /// <summary>
-        /// Calls the method of that name on each behaviour of this object that declares it.
+        /// Calls the method of that name on each behaviour of this object that declares it; an inactive
+        /// object gets no messages.
         /// </summary>
         public void SendMessage(string methodName, object value)
         {
+            if (!activeInHierarchy)
+            {
+                return;
+            }
             foreach (MonoBehaviour b in components.OfType<MonoBehaviour>().ToList())
             {
                 b.GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)

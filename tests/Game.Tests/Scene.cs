@@ -62,9 +62,7 @@ static class Scene
         return s;
     }
 
-    /// <summary>
-    /// The main camera at (0, 0, -10): the screen's centre, 60 pixels to a world unit.
-    /// </summary>
+    // The main camera at (0, 0, -10): the screen's centre, 60 pixels to a world unit.
     public static Camera Camera()
     {
         GameObject c = Make("Main Camera", "MainCamera");
@@ -77,14 +75,16 @@ static class Scene
         Input.mousePosition = new Vector3(400 + worldX * 60, 300 + worldY * 60, 0);
     }
 
-    /// <summary>
-    /// Presses a key, runs a frame and releases it.
-    /// </summary>
     public static void Tap(string key)
     {
         Input.Press(key);
         Engine.Run();
         Input.Release(key);
+    }
+
+    public static void Is(Vector3 expected, Vector3 actual)
+    {
+        Assert.Equal(expected.ToString(), actual.ToString());
     }
 
     public static int Count(string tag) => GameObject.FindGameObjectsWithTag(tag).Length;
@@ -109,19 +109,21 @@ static class Scene
     }
 
     /// <summary>
-    /// Delivers one particle hit from the weapon to each target.
+    /// Delivers one particle hit from the weapon to each of the targets, the enemy at (3, 4), and
+    /// returns what is left: the orb's hit flag and health, the player's health and htimer, then the
+    /// mine's, the grunt's and the enemy's health.
     /// </summary>
-    public static void Hit(Component weapon, params Component[] targets)
+    public static (bool, float, float, float, float, float, float) HitAll(Component weapon)
     {
-        foreach (Component t in targets)
+        var (orb, player, mine, grunt, enemy) = Targets();
+        enemy.transform.position = new Vector3(3, 4, 0);
+        foreach (Component t in new Component[] { orb, player, mine, grunt, enemy })
         {
             weapon.gameObject.SendMessage("OnParticleCollision", t.gameObject);
         }
+        return (orb.HitByPlayer, orb.OrbHealth, player.playerhealth, player.htimer, mine.minehealth, grunt.grunthealth, enemy.health);
     }
 
-    /// <summary>
-    /// A template of a weapon's part: inactive, tagged, with an AudioSource and a Rigidbody2D.
-    /// </summary>
     public static T Template<T>(string name, string tag) where T : Component, new()
     {
         GameObject g = Make(name, tag, false);

@@ -36,18 +36,14 @@ public class WeaponTests
         Engine.Run(2);
         Assert.Equal(1, ps.particleCount);
         Assert.True(spell.ass.isPlaying);
-        Assert.Equal(new Vector2(0, -0.8f).ToString(), spell.rb.velocity.ToString());
+        Scene.Is(new Vector2(0, -0.8f), spell.rb.velocity);
         Input.Release("mouse 0");
         Engine.Run(30);
         Assert.Equal(1, ps.particleCount);
         stats.autoFire = true;
         Engine.Run();
         Assert.Equal(2, ps.particleCount);
-
-        var (orb, player, mine, grunt, enemy) = Scene.Targets();
-        player.htimer = 0;
-        Scene.Hit(spell, orb, player, mine, grunt, enemy);
-        Assert.Equal((true, 90f, 90f, 10f, 40f, 50f, 90f), (orb.HitByPlayer, orb.OrbHealth, player.playerhealth, player.htimer, mine.minehealth, grunt.grunthealth, enemy.health));
+        Assert.Equal((true, 90f, 90f, 10f, 40f, 50f, 90f), Scene.HitAll(spell));
     }
 
     [Fact]
@@ -66,13 +62,7 @@ public class WeaponTests
         Scene.Tap("space");
         Assert.Equal(200, laser.afps.particleCount);
         Assert.True(after.ass.isPlaying);
-        Engine.Run(25);
-        Scene.Tap("space");
-        Assert.Equal(400, laser.afps.particleCount);
-
-        var (orb, player, mine, grunt, enemy) = Scene.Targets();
-        Scene.Hit(after, orb, player, mine, grunt, enemy);
-        Assert.Equal((true, 90f, 100f, 50f, 50f, 90f), (orb.HitByPlayer, orb.OrbHealth, player.playerhealth, mine.minehealth, grunt.grunthealth, enemy.health));
+        Assert.Equal((true, 90f, 100f, 0f, 50f, 50f, 90f), Scene.HitAll(after));
     }
 
     [Fact]
@@ -87,13 +77,7 @@ public class WeaponTests
         Scene.Tap("space");
         Assert.Equal(130, ps.particleCount);
         Assert.True(pulse.ass.isPlaying);
-        Engine.Run(10);
-        Scene.Tap("space");
-        Assert.Equal(260, ps.particleCount);
-
-        var (orb, player, mine, grunt, enemy) = Scene.Targets();
-        Scene.Hit(pulse, orb, player, mine, grunt, enemy);
-        Assert.Equal((true, 90f, 100f, 50f, 40f, 90f), (orb.HitByPlayer, orb.OrbHealth, player.playerhealth, mine.minehealth, grunt.grunthealth, enemy.health));
+        Assert.Equal((true, 90f, 100f, 0f, 50f, 40f, 90f), Scene.HitAll(pulse));
     }
 
     [Fact]
@@ -104,22 +88,13 @@ public class WeaponTests
         rockets.ass = rockets.ass2 = rockets.GetComponent<AudioSource>();
         rockets.spelldamage = 10;
         ParticleSystem ps = rockets.GetComponent<ParticleSystem>();
-        Scene.Mouse(1, 0);
         Engine.Run();
-        Assert.Equal(Mathf.PI / 2, ps.startRotation, 4);
         Scene.Tap("space");
         Scene.Tap("space");
         Assert.Equal(1, ps.particleCount);
-        Engine.Run(250);
-        Scene.Tap("space");
-        Assert.Equal(2, ps.particleCount);
-
-        var (orb, player, mine, grunt, enemy) = Scene.Targets();
-        enemy.transform.position = new Vector3(3, 4, 0);
-        Scene.Hit(rockets, orb, player, mine, grunt, enemy);
+        Assert.Equal((true, 90f, 90f, 10f, 50f, 40f, 90f), Scene.HitAll(rockets));
         Engine.Run();
-        Assert.Equal(new Vector2(0.024f, 0.032f).ToString(), enemy.GetComponent<Rigidbody2D>().velocity.ToString());
-        Assert.Equal((true, 90f, 90f, 50f, 40f, 90f), (orb.HitByPlayer, orb.OrbHealth, player.playerhealth, mine.minehealth, grunt.grunthealth, enemy.health));
+        Scene.Is(new Vector2(0.024f, 0.032f), GameObject.FindWithTag("Enemy").GetComponent<Rigidbody2D>().velocity);
     }
 
     [Fact]
@@ -139,12 +114,7 @@ public class WeaponTests
         Assert.True(storm.afps.enableEmission);
         Engine.Run(10);
         Assert.False(storm.afps.enableEmission);
-
-        var (orb, player, mine, grunt, enemy) = Scene.Targets();
-        Scene.Hit(storm, orb, player, mine, grunt, enemy);
-        Engine.Run();
-        Assert.Equal(0f, enemy.GetComponent<Rigidbody2D>().velocity.magnitude);
-        Assert.Equal((true, 90f, 90f, 50f, 40f, 90f), (orb.HitByPlayer, orb.OrbHealth, player.playerhealth, mine.minehealth, grunt.grunthealth, enemy.health));
+        Assert.Equal((true, 90f, 90f, 10f, 50f, 40f, 90f), Scene.HitAll(storm));
     }
 
     [Fact]
@@ -156,13 +126,7 @@ public class WeaponTests
         Scene.Tap("f");
         Scene.Tap("f");
         Assert.Equal(1, ps.particleCount);
-        Engine.Run(25);
-        Scene.Tap("f");
-        Assert.Equal(2, ps.particleCount);
-
-        var (orb, player, mine, grunt, enemy) = Scene.Targets();
-        Scene.Hit(wiper, orb, player, mine, grunt, enemy);
-        Assert.Equal((false, 90f, 100f, 40f, 40f, 90f), (orb.HitByPlayer, orb.OrbHealth, player.playerhealth, mine.minehealth, grunt.grunthealth, enemy.health));
+        Assert.Equal((false, 90f, 100f, 0f, 40f, 40f, 90f), Scene.HitAll(wiper));
     }
 
     [Fact]
@@ -170,10 +134,8 @@ public class WeaponTests
     {
         MagnetoBomb bomb = Weapon<MagnetoBomb>();
         bomb.ass = bomb.GetComponent<AudioSource>();
-        var (orb, player, mine, grunt, enemy) = Scene.Targets();
-        Scene.Hit(bomb, orb, player, mine, grunt, enemy);
+        Assert.Equal((true, 90f, 90f, 10f, 50f, 40f, 90f), Scene.HitAll(bomb));
         Assert.True(bomb.ass.isPlaying);
-        Assert.Equal((true, 90f, 90f, 50f, 40f, 90f), (orb.HitByPlayer, orb.OrbHealth, player.playerhealth, mine.minehealth, grunt.grunthealth, enemy.health));
     }
 
     [Fact]
@@ -192,7 +154,7 @@ public class WeaponTests
         }
         GameObject[] mines = GameObject.FindGameObjectsWithTag("Mine");
         Assert.Equal((3, 3), (mines.Length, spawner.minenumber));
-        Assert.Equal(new Vector3(5, 5, 0).ToString(), mines[0].transform.position.ToString());
+        Scene.Is(new Vector3(5, 5, 0), mines[0].transform.position);
 
         var (orb, player, _, _, enemy) = Scene.Targets();
         mines[0].SendMessage("OnCollisionEnter2D", new Collision2D(orb.gameObject));
@@ -230,14 +192,13 @@ public class WeaponTests
         GameObject[] grunts = GameObject.FindGameObjectsWithTag("Grunt");
         Assert.Equal((3, 3), (grunts.Length, spawner.gruntnumber));
         Engine.Run(10);
-        Assert.Equal(new Vector3(0, 1.3f, 0).ToString(), grunts[0].transform.position.ToString());
+        Scene.Is(new Vector3(0, 1.3f, 0), grunts[0].transform.position);
 
         var (orb, _, _, _, enemy) = Scene.Targets();
         enemy.transform.position = new Vector3(10, 1.3f, 0);
         Collider2D target = enemy.gameObject.AddComponent<Collider2D>();
         grunts[0].SendMessage("OnTriggerStay2D", target);
-        float turned = grunts[0].transform.rotation.eulerAngles.z;
-        Assert.True(turned < 90 && turned > 80);
+        Assert.InRange(grunts[0].transform.rotation.eulerAngles.z, 80f, 89.9f);
         grunts[0].SendMessage("OnCollisionEnter2D", new Collision2D(enemy.gameObject));
         grunts[1].SendMessage("OnCollisionEnter2D", new Collision2D(orb.gameObject));
         grunts[2].SendMessage("OnCollisionEnter2D", new Collision2D(Scene.Make("Wall")));

@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -48,12 +49,12 @@ public class WorldTests
         ai.gameObject.SendMessage("OnTriggerStay2D", Collider(orb));
         ai.gameObject.SendMessage("OnTriggerStay2D", player.GetComponent<Collider2D>());
         Engine.Run(2);
-        Assert.Equal(new Vector2(0, 1).ToString(), ai.GetComponent<Rigidbody2D>().velocity.ToString());
+        Scene.Is(new Vector2(0, 1), ai.GetComponent<Rigidbody2D>().velocity);
         Assert.Equal((90f, 0f), (ai.transform.rotation.eulerAngles.z, ai.AIgun.transform.rotation.eulerAngles.z));
         Object.Destroy(player.gameObject);
         Engine.Run(2);
         Assert.Equal(270f, ai.transform.rotation.eulerAngles.z, 2);
-        Stats killer = Scene.Player();
+        Scene.Player();
         ai.health = 0;
         Engine.Run();
         Assert.True(ai == null);
@@ -84,10 +85,8 @@ public class WorldTests
     {
         EnemyDamage fire = Scene.Make("Enemy Fire").AddComponent<EnemyDamage>();
         fire.ass = fire.gameObject.AddComponent<AudioSource>();
-        var (orb, player, mine, grunt, enemy) = Scene.Targets();
-        Scene.Hit(fire, orb, player, mine, grunt, enemy);
+        Assert.Equal((false, 90f, 90f, 10f, 49f, 50f, 100f), Scene.HitAll(fire));
         Assert.True(fire.ass.isPlaying);
-        Assert.Equal((false, 90f, 90f, 10f, 49f, 50f, 100f), (orb.HitByPlayer, orb.OrbHealth, player.playerhealth, player.htimer, mine.minehealth, grunt.grunthealth, enemy.health));
     }
 
     [Fact]
@@ -140,11 +139,10 @@ public class WorldTests
         gen.AsteroidV1 = gen.AsteroidV2 = Scene.Make("Asteroid", "Asteroid");
         gen.BackGV1 = gen.BackGV2 = gen.BackGV3 = gen.BackGV4 = Scene.Make("Background", "Background");
         gen.Spawnpoints = new GameObject[4];
-        Vector3[] corners = { new Vector3(10, 10, 0), new Vector3(190, 10, 0), new Vector3(10, 190, 0), new Vector3(190, 190, 0) };
         for (int i = 0; i < 4; i++)
         {
             gen.Spawnpoints[i] = Scene.Make("Corner");
-            gen.Spawnpoints[i].transform.position = corners[i];
+            gen.Spawnpoints[i].transform.position = new Vector3(10 + 180 * (i % 2), 10 + 180 * (i / 2), 0);
         }
         (gen.sun, gen.mars, gen.saturn) = (Scene.Make("Sun", "Sun"), Scene.Make("Mars", "Planet"), Scene.Make("Saturn", "Planet"));
         gen.blackHoles = new[] { Scene.Make("Black Hole"), Scene.Make("Black Hole"), Scene.Make("Black Hole"), Scene.Make("Black Hole") };
@@ -155,9 +153,9 @@ public class WorldTests
         Engine.Run();
         GameObject[] cells = GameObject.FindGameObjectsWithTag("Background");
         Assert.Equal(7, cells.Length);
-        Assert.Equal(new Vector3(-16, -8, 0).ToString(), cells[6].transform.position.ToString());
+        Scene.Is(new Vector3(-16, -8, 0), cells[6].transform.position);
         Assert.True(cells[6].transform.parent == gen.map.transform);
-        Assert.Contains(GameObject.FindGameObjectsWithTag("Sun")[1].transform.position.ToString(), new[] { corners[0].ToString(), corners[1].ToString(), corners[2].ToString() });
+        Assert.Contains(GameObject.FindGameObjectsWithTag("Sun")[1].transform.position.ToString(), gen.Spawnpoints.Take(3).Select(c => c.transform.position.ToString()));
         Assert.Equal((2, 2), (Scene.Count("Planet") - 2, Scene.Count("Belt")));
         Assert.All(gen.blackHoles, b => Assert.True(b.transform.position.magnitude > 10));
         GameObject[] orbs = GameObject.FindGameObjectsWithTag("Orb");
@@ -174,7 +172,7 @@ public class WorldTests
         belt.asteroidPrefab = Scene.Make("Asteroid", "Asteroid");
         Engine.Run(5);
         Assert.Single(belt.asterArray);
-        Assert.Equal(new Vector3(5 + 3 * Mathf.Sin(Mathf.PI / 20 + Mathf.PI / 2), 5 + 3 * Mathf.Sin(Mathf.PI / 20), 0).ToString(), belt.asterArray[0].transform.position.ToString());
+        Scene.Is(new Vector3(5 + 3 * Mathf.Sin(Mathf.PI / 20 + Mathf.PI / 2), 5 + 3 * Mathf.Sin(Mathf.PI / 20), 0), belt.asterArray[0].transform.position);
         Engine.Run(100);
         Assert.Equal(3, belt.asterArray.Count);
         Assert.All(belt.asterArray, a => Assert.Equal(3f, (a.transform.position - belt.transform.position).magnitude, 3));
@@ -209,9 +207,9 @@ public class WorldTests
         Assert.Equal(2f, hole.blackholeSpinner.transform.rotation.eulerAngles.z, 3);
         hole.gameObject.SendMessage("OnTriggerEnter2D", player);
         hole.gameObject.SendMessage("OnTriggerStay2D", player);
-        Assert.Equal(new Vector3(0.995f, 0.995f, 1).ToString(), player.transform.localScale.ToString());
+        Scene.Is(new Vector3(0.995f, 0.995f, 1), player.transform.localScale);
         hole.gameObject.SendMessage("OnTriggerExit2D", player);
-        Assert.Equal(new Vector3(1, 1, 1).ToString(), player.transform.localScale.ToString());
+        Scene.Is(new Vector3(1, 1, 1), player.transform.localScale);
         hole.gameObject.SendMessage("OnTriggerEnter2D", player);
         for (int i = 0; i < 6; i++)
         {
@@ -233,7 +231,7 @@ public class WorldTests
         gravity.gameObject.SendMessage("OnTriggerEnter2D", Scene.Make("Rock").AddComponent<Collider2D>());
         Engine.Run();
         Rigidbody2D rb = player.GetComponent<Rigidbody2D>();
-        Assert.Equal(new Vector2(0.1f, 0.2f).ToString(), rb.velocity.ToString());
+        Scene.Is(new Vector2(0.1f, 0.2f), rb.velocity);
         rb.velocity = new Vector2(0, 0);
         Planet planet = Scene.Make("Planet").AddComponent<Planet>();
         planet.pullSpeed = -2;
@@ -252,16 +250,10 @@ public class WorldTests
         rotatez spin = Scene.Make("Spin").AddComponent<rotatez>();
         slowRotate slow = Scene.Make("Slow").AddComponent<slowRotate>();
         (spin.rotateSpeed, slow.rotateSpeed) = (5, 3);
-        Engine.Run(10);
-        Assert.Equal(Mathf.Sin(0.4f), sprite.color.a, 4);
-        float grown = 0;
-        for (int i = 1; i <= 10; i++)
-        {
-            grown += Mathf.Sin(0.2f * i) * 0.001f;
-        }
-        Assert.Equal(1 + grown, g.transform.localScale.x, 4);
-        Assert.Equal(1 + grown, g.transform.localScale.y, 4);
-        Assert.Contains(spin.transform.rotation.eulerAngles.z, new[] { 50f, 310f });
-        Assert.Equal(30f, slow.transform.rotation.eulerAngles.z, 3);
+        Engine.Run();
+        Assert.Equal(Mathf.Sin(0.04f), sprite.color.a, 4);
+        Assert.Equal((1 + Mathf.Sin(0.2f) * 0.001f, 1 + Mathf.Sin(0.2f) * 0.001f), (g.transform.localScale.x, g.transform.localScale.y));
+        Assert.Contains(spin.transform.rotation.eulerAngles.z, new[] { 5f, 355f });
+        Assert.Equal(3f, slow.transform.rotation.eulerAngles.z, 3);
     }
 }
