@@ -40,12 +40,12 @@ namespace UnityEngine
             {
                 Time.deltaTime = dt;
                 Time.time += dt;
-                List<GameObject> scene = GameObject.all.Where(g => g.activeInHierarchy).ToList();
-                List<MonoBehaviour> behaviours = scene.SelectMany(g => g.components).OfType<MonoBehaviour>().Where(b => b.enabled).ToList();
+                List<Component> scene = GameObject.all.Where(g => g.activeInHierarchy).SelectMany(g => g.components).ToList();
+                List<MonoBehaviour> behaviours = scene.OfType<MonoBehaviour>().Where(b => b.enabled).ToList();
                 Each(behaviours.Where(b => b.stage == 0), b => b.stage = 1, "Awake");
                 Each(behaviours.Where(b => b.stage == 1), b => b.stage = 2, "Start");
                 Each(behaviours, b => { }, "FixedUpdate");
-                foreach (Rigidbody2D body in scene.SelectMany(g => g.components).OfType<Rigidbody2D>().ToList())
+                foreach (Rigidbody2D body in scene.OfType<Rigidbody2D>())
                 {
                     body.Step(dt);
                 }
