@@ -142,6 +142,14 @@ public class AI : MonoBehaviour
         }
     }
 
+    void OnTriggerExit2D(Collider2D col)    //stops following a target that leaves the radius
+    {
+        if(col.gameObject == target)
+        {
+            target = null;
+        }
+    }
+
     void Death()        //death effect, kill stat and score counter
     {
         GameObject playerStats = GameObject.FindGameObjectWithTag("Player");

@@ -23,9 +23,8 @@ public class HelpComrade : MonoBehaviour
         private void OnTriggerStay2D(Collider2D coll) {
             if(coll.gameObject.tag == "Player")
             {
-                // GetKeyDown inside a stay callback only works if the press lands on a physics
-                // step where the player is inside the trigger.
-                if(Input.GetKeyDown("e"))
+                // GetKey, since a stay callback runs on physics steps, not on the frame of the press.
+                if(Input.GetKey("e"))
                 {
                     // The player must carry PlayerTimeTrialScript; a base checks this flag to
                     // finish the time trial.

@@ -21,10 +21,9 @@ public class LaserAftereffect : MonoBehaviour
         timer = firerate;
     }
 
-    void FixedUpdate()
+    void Update()
     {
         timer += Time.deltaTime;
-        // Reading GetKeyDown in FixedUpdate can miss presses on frames without a physics step.
         if (Input.GetKeyDown("space") && timer > firerate)
         {
             ps.Emit(200);

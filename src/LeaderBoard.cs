@@ -25,7 +25,7 @@ public class LeaderBoard : MonoBehaviour
         
         // A longer time ranks higher: more minutes, or equal minutes with more seconds, replaces a
         // slot.
-        if(finalTime.x >= one.x)
+        if(finalTime.x > one.x || finalTime.x == one.x && finalTime.y >= one.y)
         {   
             // At equal minutes a slot is replaced only by more seconds; ties keep the existing
             // entry.
@@ -33,6 +33,10 @@ public class LeaderBoard : MonoBehaviour
             {
                 if(finalTime.y > one.y)
                 {
+                    three = two;
+                    threeText.text = string.Format("{0:0}:{1:00}", three.x, three.y);
+                    two = one;
+                    twoText.text = string.Format("{0:0}:{1:00}", two.x, two.y);
                     one = finalTime;
                     // Formats as minutes then two-digit seconds, so 3 and 7 show as 3:07.
                     oneText.text = string.Format("{0:0}:{1:00}", one.x, one.y);
@@ -40,29 +44,37 @@ public class LeaderBoard : MonoBehaviour
             }
             else
             {
+                three = two;
+                threeText.text = string.Format("{0:0}:{1:00}", three.x, three.y);
+                two = one;
+                twoText.text = string.Format("{0:0}:{1:00}", two.x, two.y);
                 one = finalTime;
                 oneText.text = string.Format("{0:0}:{1:00}", one.x, one.y);
             }
             
         }
-        else if(finalTime.x >= two.x)
+        else if(finalTime.x > two.x || finalTime.x == two.x && finalTime.y >= two.y)
         {
             if(finalTime.x == two.x)
             {
                 if(finalTime.y > two.y)
                 {
+                    three = two;
+                    threeText.text = string.Format("{0:0}:{1:00}", three.x, three.y);
                     two = finalTime;
                     twoText.text = string.Format("{0:0}:{1:00}", two.x, two.y);
                 }
             }
             else
             {
+                three = two;
+                threeText.text = string.Format("{0:0}:{1:00}", three.x, three.y);
                 two = finalTime;
                 twoText.text = string.Format("{0:0}:{1:00}", two.x, two.y);
             }
             
         }
-        else if(finalTime.x >= three.x)
+        else if(finalTime.x > three.x || finalTime.x == three.x && finalTime.y >= three.y)
         {
             if(finalTime.x == three.x)
             {

@@ -124,8 +124,8 @@ public class MapGeneration : MonoBehaviour
     /// </summary>
     void mapInterestSpawn()
     {
-        // Gives 0 to 2, so Spawnpoints needs at least 3 entries here.
-        int randomNum = Random.Range(0, 3);
+        // Gives 0 to 3, one of the four corners in Spawnpoints.
+        int randomNum = Random.Range(0, 4);
         Instantiate(sun, Spawnpoints[randomNum].transform.position, transform.rotation);
         
         //Place Mar in a quadrant
@@ -158,7 +158,7 @@ public class MapGeneration : MonoBehaviour
 
         //Place Black Holes + 2 quadrants
         int blackholeRandomNum;
-        // Chooses the black hole corner: 2 maps to 0, 1 maps to 3, and 0 maps to 2. blackHoles
+        // Chooses the black hole corner: 3 maps to 1, 2 to 0, 1 to 3, and 0 to 2. blackHoles
         // needs 4 entries and Spawnpoints 4 for index 3.
         if (randomNum > 1) blackholeRandomNum = randomNum - 2;
         else if (randomNum == 1) blackholeRandomNum = 3;
@@ -195,10 +195,9 @@ public class MapGeneration : MonoBehaviour
 
         //Golden Orbs + 1 Quadrant
         int orbQuad;
-        // The orb quadrant is set from randomNum, and the else branch below always runs unless
-        // randomNum is 2.
+        // The orb quadrant is set from randomNum.
         if (randomNum == 3) orbQuad = 0;
-        if (randomNum == 2) orbQuad = 3;
+        else if (randomNum == 2) orbQuad = 3;
         else orbQuad = randomNum + 1;
 
         // If a spawnpoint coordinate is exactly 100, the range stays (0, 0) on that axis.

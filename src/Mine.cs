@@ -43,6 +43,11 @@ public class Mine : MonoBehaviour
     /// </summary>
     void OnCollisionEnter2D(Collision2D collision)
     {
+        // A spent mine is disabled, so a second contact before it is gone counts nothing.
+        if(!enabled)
+        {
+            return;
+        }
         if(collision.gameObject.tag == "Player")
         {   
             stats = collision.gameObject.GetComponent<Stats>();
@@ -65,6 +70,7 @@ public class Mine : MonoBehaviour
          GameObject vfx2 = Instantiate(explosion, transform.position, transform.rotation);
          Destroy(vfx2, 2);
          Destroy(gameObject);
+         enabled = false;
         
     }
 }

@@ -40,7 +40,7 @@ public class OrbPoints : MonoBehaviour
                orbspawn.Orb3Count--; 
             }
             ParticleSystem vfx2 = Instantiate(DeathEffect, transform.position, Quaternion.identity);
-            Destroy(vfx2, 2);
+            Destroy(vfx2.gameObject, 2);
             // Orbs destroyed by non-player damage give no experience.
             if(HitByPlayer)
             {

@@ -27,7 +27,7 @@ public class Rockets : MonoBehaviour
     }
 
     // Update is called once per frame
-    void FixedUpdate()
+    void Update()
     {
         timer += Time.deltaTime;
 
@@ -39,7 +39,6 @@ public class Rockets : MonoBehaviour
         rotation = ((-rotation * Mathf.PI) / 180);
         ps.startRotation = rotation + Mathf.PI / 2;
        
-        // GetKeyDown in FixedUpdate only sees the press when a physics step falls in that frame.
         if (Input.GetKeyDown("space") && timer > firerate)
         {
             ps.Emit(1);

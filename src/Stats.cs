@@ -192,7 +192,7 @@ public class Stats : MonoBehaviour {
         GameObject s = GameObject.FindGameObjectWithTag("Player");
         s.GetComponent<Stats>().xp += 200;
         ParticleSystem particles = Instantiate(DeathEffect, transform.position, Quaternion.identity);
-        Destroy(particles, 1f);
+        Destroy(particles.gameObject, 1f);
         Destroy(gameObject);
     }
 

@@ -70,12 +70,12 @@ public class TimeTrial : MonoBehaviour {
         }
 
 
-        if (GameObject.FindGameObjectWithTag("Player").GetComponent<Stats>().playerhealth <= 0 || timer.y >= startTime)
+        if (!win && (GameObject.FindGameObjectWithTag("Player").GetComponent<Stats>().playerhealth <= 0 || timer.y >= startTime))
         {
             Lose();
         }
 
-        if (pHS == null && pAS.gameObject.activeSelf == true || pAS == null && pHS.gameObject.activeSelf == true)
+        if (!win && (pHS == null && pAS.gameObject.activeSelf == true || pAS == null && pHS.gameObject.activeSelf == true))
         {
             // The start time is taken on the first qualifying frame; a zero value means not
             // started yet.

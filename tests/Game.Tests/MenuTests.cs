@@ -196,10 +196,10 @@ public class MenuTests
         Assert.True(trial.savecom == null && trial.timeee == null);
         Assert.Equal((false, false, true), (((AudioSource)trial.disable[0]).enabled, renderers[0].enabled, renderers[1].enabled));
         Engine.Run(50);
-        Assert.Equal(("1:27", "1:28"), (trial.timeText.text, trial.finalTime.GetComponent<Text>().text));
+        Assert.Equal(("1:28", "1:28"), (trial.timeText.text, trial.finalTime.GetComponent<Text>().text));
         trial.loseText.SetActive(false);
         Engine.Run(5000);
-        Assert.True(trial.loseText.activeSelf);
+        Assert.False(trial.loseText.activeSelf);
     }
 
     [Fact]
@@ -220,6 +220,7 @@ public class MenuTests
         Assert.Equal((100f, false), (stats.playerhealth, TimeTrial.win));
         comrade.gameObject.SendMessage("OnTriggerStay2D", player);
         Input.Press("e");
+        Engine.Run();
         comrade.gameObject.SendMessage("OnTriggerStay2D", player);
         Engine.Run();
         Assert.True(player.GetComponent<PlayerTimeTrialScript>().hasComrade);
@@ -238,11 +239,11 @@ public class MenuTests
         Engine.Run();
         Assert.Equal("", board.oneText.text);
         TimeTrial.win = true;
-        foreach (var (minutes, seconds) in new[] { (1, 20), (1, 5), (3, 0), (0, 55) })
+        foreach (var (minutes, seconds) in new[] { (2, 10), (3, 0), (0, 55) })
         {
             (TimeTrial.minutes, TimeTrial.seconds) = (minutes, seconds);
-            Engine.Run();
+            Engine.Run(2);
         }
-        Assert.Equal(("3:00", "1:20", "0:55"), (board.oneText.text, board.twoText.text, board.threeText.text));
+        Assert.Equal(("3:00", "2:30", "2:10"), (board.oneText.text, board.twoText.text, board.threeText.text));
     }
 }

@@ -51,14 +51,13 @@ public class WorldTests
         Engine.Run(2);
         Scene.Is(new Vector2(0, 1), ai.GetComponent<Rigidbody2D>().velocity);
         Assert.Equal((90f, 0f), (ai.transform.rotation.eulerAngles.z, ai.AIgun.transform.rotation.eulerAngles.z));
-        Object.Destroy(player.gameObject);
+        ai.gameObject.SendMessage("OnTriggerExit2D", player.GetComponent<Collider2D>());
         Engine.Run(2);
         Assert.Equal(270f, ai.transform.rotation.eulerAngles.z, 2);
-        Scene.Player();
         ai.health = 0;
-        Engine.Run();
+        Engine.Run(2);
         Assert.True(ai == null);
-        Assert.Equal((1, 4), (Stats.Level, Scene.Count("Effect")));
+        Assert.Equal((1, 3), (Stats.Level, Scene.Count("Effect")));
     }
 
     [Fact]
@@ -155,7 +154,7 @@ public class WorldTests
         Assert.Equal(7, cells.Length);
         Scene.Is(new Vector3(-16, -8, 0), cells[6].transform.position);
         Assert.True(cells[6].transform.parent == gen.map.transform);
-        Assert.Contains(GameObject.FindGameObjectsWithTag("Sun")[1].transform.position.ToString(), gen.Spawnpoints.Take(3).Select(c => c.transform.position.ToString()));
+        Assert.Contains(GameObject.FindGameObjectsWithTag("Sun")[1].transform.position.ToString(), gen.Spawnpoints.Select(c => c.transform.position.ToString()));
         Assert.Equal((2, 2), (Scene.Count("Planet") - 2, Scene.Count("Belt")));
         Assert.All(gen.blackHoles, b => Assert.True(b.transform.position.magnitude > 10));
         GameObject[] orbs = GameObject.FindGameObjectsWithTag("Orb");
