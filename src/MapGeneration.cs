@@ -52,9 +52,9 @@ public class MapGeneration : MonoBehaviour
                     Vector3 pos = generatorPos;
                     // A quarter turn of 0, 90, 180 or 270 degrees, also copied onto this
                     // generator's own rotation.
-                    Quaternion rot = Quaternion.Euler(0f, 0f, 90 * (float)rotate);
+                    Quaternion rot = Quaternion.Euler(0f, 0f, 90 * rotate);
                     transform.rotation = rot;
-                    GameObject gameObj = (GameObject)Instantiate(go, pos, rot);
+                    GameObject gameObj = Instantiate(go, pos, rot);
                     gameObj.transform.parent = map.transform;
                 }
 
@@ -64,9 +64,9 @@ public class MapGeneration : MonoBehaviour
                 {
                     GameObject go = AsteroidV2;
                     Vector3 pos = generatorPos;
-                    Quaternion rot = Quaternion.Euler(0f, 0f, 90 * (float)rotate);
+                    Quaternion rot = Quaternion.Euler(0f, 0f, 90 * rotate);
                     transform.rotation = rot;
-                    GameObject gameObj = (GameObject)Instantiate(go, pos, rot);
+                    GameObject gameObj = Instantiate(go, pos, rot);
                     gameObj.transform.parent = map.transform;
                 }
 
@@ -75,36 +75,36 @@ public class MapGeneration : MonoBehaviour
                 {
                     GameObject go = BackGV1;
                     Vector3 pos = generatorPos;
-                    Quaternion rot = Quaternion.Euler(0f, 0f, 90 * (float)rotate);
+                    Quaternion rot = Quaternion.Euler(0f, 0f, 90 * rotate);
                     transform.rotation = rot;
-                    GameObject gameObj = (GameObject)Instantiate(go, pos, rot);
+                    GameObject gameObj = Instantiate(go, pos, rot);
                     gameObj.transform.parent = map.transform;
                 }
                 else if (objectPercent >= 25 && objectPercent < 50)
                 {
                     GameObject go = BackGV2;
                     Vector3 pos = generatorPos;
-                    Quaternion rot = Quaternion.Euler(0f, 0f, 90 * (float)rotate);
+                    Quaternion rot = Quaternion.Euler(0f, 0f, 90 * rotate);
                     transform.rotation = rot;
-                    GameObject gameObj = (GameObject)Instantiate(go, pos, rot);
+                    GameObject gameObj = Instantiate(go, pos, rot);
                     gameObj.transform.parent = map.transform;
                 }
                 else if (objectPercent >= 50 && objectPercent <= 75)
                 {
                     GameObject go = BackGV3;
                     Vector3 pos = generatorPos;
-                    Quaternion rot = Quaternion.Euler(0f, 0f, 90 * (float)rotate);
+                    Quaternion rot = Quaternion.Euler(0f, 0f, 90 * rotate);
                     transform.rotation = rot;
-                    GameObject gameObj = (GameObject)Instantiate(go, pos, rot);
+                    GameObject gameObj = Instantiate(go, pos, rot);
                     gameObj.transform.parent = map.transform;
                 }
                 else if (objectPercent >= 75 && objectPercent <= 100)
                 {
                     GameObject go = BackGV4;
                     Vector3 pos = generatorPos;
-                    Quaternion rot = Quaternion.Euler(0f, 0f, 90 * (float)rotate);
+                    Quaternion rot = Quaternion.Euler(0f, 0f, 90 * rotate);
                     transform.rotation = rot;
-                    GameObject gameObj = (GameObject)Instantiate(go, pos, rot);
+                    GameObject gameObj = Instantiate(go, pos, rot);
                     gameObj.transform.parent = map.transform;
                 }
 
@@ -140,7 +140,7 @@ public class MapGeneration : MonoBehaviour
         // For y, a high corner uses corner y minus 100, not minus sunRadius.
         if (Spawnpoints[randomNum].transform.position.y > 100) yposMars = Random.Range(Spawnpoints[randomNum].transform.position.y - 100, 140);
         Vector3 MarsPos = new Vector3(xposMars, yposMars, 0);
-        GameObject marsObj = (GameObject)Instantiate(mars, MarsPos, transform.rotation);
+        GameObject marsObj = Instantiate(mars, MarsPos, transform.rotation);
         marsObj.transform.parent = map.transform;
 
         //Place Saturn in a quadrant + 1
@@ -153,7 +153,7 @@ public class MapGeneration : MonoBehaviour
         if (Spawnpoints[randomNum].transform.position.x > 100) xposSaturn = Random.Range(Spawnpoints[randomNum].transform.position.x, 130);
         if (Spawnpoints[randomNum].transform.position.y > 100) yposSaturn = Random.Range(Spawnpoints[randomNum].transform.position.y - sunRadius, 130);
         Vector3 SaturnPos = new Vector3(xposSaturn, yposSaturn, 0);
-        GameObject saturnObj = (GameObject) Instantiate(saturn, SaturnPos, transform.rotation);
+        GameObject saturnObj = Instantiate(saturn, SaturnPos, transform.rotation);
         saturnObj.transform.parent = map.transform;
 
         //Place Black Holes + 2 quadrants
@@ -232,13 +232,13 @@ public class MapGeneration : MonoBehaviour
             float xposOrb = Random.Range(rangeX.x, rangeX.y);
             float yposOrb = Random.Range(rangeY.x, rangeY.y);
             Vector3 orbPos = new Vector3(xposOrb, yposOrb, 0);
-            GameObject newOrb = (GameObject)Instantiate(goldenorbPrefab, orbPos, transform.rotation);
+            GameObject newOrb = Instantiate(goldenorbPrefab, orbPos, transform.rotation);
             newOrb.SetActive(true);
         }
 
         //Asteroid Belt
         int randomAsterBelt = Random.Range(0, 3);
-        GameObject asteriod = (GameObject)Instantiate(asterPrefab, asterBeltSpawns[randomAsterBelt].transform.position, transform.rotation);
+        GameObject asteriod = Instantiate(asterPrefab, asterBeltSpawns[randomAsterBelt].transform.position, transform.rotation);
         asteriod.transform.parent = map.transform;
     }
 }

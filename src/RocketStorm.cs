@@ -37,7 +37,7 @@ public class RocketStorm : MonoBehaviour
         rot_z = (-rot_z * (Mathf.PI)) / 180;
         // Adds a quarter turn in radians after converting to negative radians, matching the
         // particle sprite's orientation.
-        ps.startRotation = rot_z + 1.57079633f;
+        ps.startRotation = rot_z + Mathf.PI / 2;
         
          if(Input.GetKeyDown("f")&& timer > firerate)
         {
