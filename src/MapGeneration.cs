@@ -48,13 +48,11 @@ public class MapGeneration : MonoBehaviour
                 // Values 1 to 3 give a V1 asteroid, a 3 in 999 chance per cell.
                 if (asteroidn < 4)
                 {
-                    GameObject go = AsteroidV1;
-                    Vector3 pos = generatorPos;
                     // A quarter turn of 0, 90, 180 or 270 degrees, also copied onto this
                     // generator's own rotation.
                     Quaternion rot = Quaternion.Euler(0f, 0f, 90 * rotate);
                     transform.rotation = rot;
-                    GameObject gameObj = Instantiate(go, pos, rot);
+                    GameObject gameObj = Instantiate(AsteroidV1, generatorPos, rot);
                     gameObj.transform.parent = map.transform;
                 }
 
@@ -62,49 +60,39 @@ public class MapGeneration : MonoBehaviour
                 // cell gets both.
                 if (asteroidn == 420 || asteroidn == 69 || asteroidn == 323 || asteroidn == 1)
                 {
-                    GameObject go = AsteroidV2;
-                    Vector3 pos = generatorPos;
                     Quaternion rot = Quaternion.Euler(0f, 0f, 90 * rotate);
                     transform.rotation = rot;
-                    GameObject gameObj = Instantiate(go, pos, rot);
+                    GameObject gameObj = Instantiate(AsteroidV2, generatorPos, rot);
                     gameObj.transform.parent = map.transform;
                 }
 
                 //Background Noise
                 if (objectPercent > 0 && objectPercent < 25)
                 {
-                    GameObject go = BackGV1;
-                    Vector3 pos = generatorPos;
                     Quaternion rot = Quaternion.Euler(0f, 0f, 90 * rotate);
                     transform.rotation = rot;
-                    GameObject gameObj = Instantiate(go, pos, rot);
+                    GameObject gameObj = Instantiate(BackGV1, generatorPos, rot);
                     gameObj.transform.parent = map.transform;
                 }
                 else if (objectPercent >= 25 && objectPercent < 50)
                 {
-                    GameObject go = BackGV2;
-                    Vector3 pos = generatorPos;
                     Quaternion rot = Quaternion.Euler(0f, 0f, 90 * rotate);
                     transform.rotation = rot;
-                    GameObject gameObj = Instantiate(go, pos, rot);
+                    GameObject gameObj = Instantiate(BackGV2, generatorPos, rot);
                     gameObj.transform.parent = map.transform;
                 }
                 else if (objectPercent >= 50 && objectPercent <= 75)
                 {
-                    GameObject go = BackGV3;
-                    Vector3 pos = generatorPos;
                     Quaternion rot = Quaternion.Euler(0f, 0f, 90 * rotate);
                     transform.rotation = rot;
-                    GameObject gameObj = Instantiate(go, pos, rot);
+                    GameObject gameObj = Instantiate(BackGV3, generatorPos, rot);
                     gameObj.transform.parent = map.transform;
                 }
                 else if (objectPercent >= 75 && objectPercent <= 100)
                 {
-                    GameObject go = BackGV4;
-                    Vector3 pos = generatorPos;
                     Quaternion rot = Quaternion.Euler(0f, 0f, 90 * rotate);
                     transform.rotation = rot;
-                    GameObject gameObj = Instantiate(go, pos, rot);
+                    GameObject gameObj = Instantiate(BackGV4, generatorPos, rot);
                     gameObj.transform.parent = map.transform;
                 }
 
