@@ -16,7 +16,7 @@ public class AI : MonoBehaviour
     public ParticleSystem DeathEffect;
     public Vector2 timer;
     public ParticleSystem ps;
-    float timer2;
+    float fireTimer;
     public float firerate = 0.5f;
     public int humanshipAim90;
     public int randomSpacificForWander;
@@ -33,8 +33,8 @@ public class AI : MonoBehaviour
         {
             Death();
         }
-        // timer2 counts the seconds since the last shot.
-        timer2 += Time.deltaTime;
+        // fireTimer counts the seconds since the last shot.
+        fireTimer += Time.deltaTime;
         if(target != null)
         {
             if(target.gameObject.tag == "Player")
@@ -109,12 +109,12 @@ public class AI : MonoBehaviour
 
     void Fire()
     {
-        if (timer2 > firerate)
+        if (fireTimer > firerate)
         {
             // Emit(1) fires exactly one particle at most once per firerate seconds.
             ps.enableEmission = true;
             ps.Emit(1);
-            timer2 = 0;
+            fireTimer = 0;
         }
     }
 
@@ -152,9 +152,9 @@ public class AI : MonoBehaviour
 
     void Death()        //death effect, kill stat and score counter
     {
-        GameObject playerStats = GameObject.FindGameObjectWithTag("Player");
+        GameObject player = GameObject.FindGameObjectWithTag("Player");
         // Needs an object tagged "Player" with Stats in the scene.
-        playerStats.GetComponent<Stats>().xp += 200;
+        player.GetComponent<Stats>().xp += 200;
 
         ParticleSystem particle = Instantiate(DeathEffect, transform.position, Quaternion.identity);
         // The effect is cleaned up after 1 second.

@@ -38,8 +38,8 @@ public class Grunt : MonoBehaviour
         {
             // Runs before Destroy so the spawner can launch a replacement on the next press.
             gruntspawn.gruntnumber--;
-            GameObject vfx2 = Instantiate(explosion, transform.position, transform.rotation);
-            Destroy(vfx2, 2);
+            GameObject vfx = Instantiate(explosion, transform.position, transform.rotation);
+            Destroy(vfx, 2);
             Destroy(gameObject);
         }
 
@@ -53,8 +53,8 @@ public class Grunt : MonoBehaviour
             ai = collision.gameObject.GetComponent<AI>();
             ai.health -= gruntdamage;
             gruntspawn.gruntnumber--;
-            GameObject vfx2 = Instantiate(explosion, transform.position, transform.rotation);
-            Destroy(vfx2, 2);
+            GameObject vfx = Instantiate(explosion, transform.position, transform.rotation);
+            Destroy(vfx, 2);
             Destroy(gameObject);
         
         }
@@ -65,8 +65,8 @@ public class Grunt : MonoBehaviour
             orb.HitByPlayer = true;
             orb.OrbHealth -= gruntdamage;
             gruntspawn.gruntnumber--;
-            GameObject vfx2 = Instantiate(explosion, transform.position, transform.rotation);
-            Destroy(vfx2, 2);
+            GameObject vfx = Instantiate(explosion, transform.position, transform.rotation);
+            Destroy(vfx, 2);
             Destroy(gameObject);
         
         }
@@ -74,8 +74,8 @@ public class Grunt : MonoBehaviour
         if(collision.gameObject.tag == "Untagged")
         {
             gruntspawn.gruntnumber--;
-            GameObject vfx2 = Instantiate(explosion, transform.position, transform.rotation);
-            Destroy(vfx2, 2);
+            GameObject vfx = Instantiate(explosion, transform.position, transform.rotation);
+            Destroy(vfx, 2);
             Destroy(gameObject);
         }
     }

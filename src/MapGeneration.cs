@@ -226,7 +226,7 @@ public class MapGeneration : MonoBehaviour
 
         //Asteroid Belt
         int randomAsterBelt = Random.Range(0, 3);
-        GameObject asteriod = Instantiate(asterPrefab, asterBeltSpawns[randomAsterBelt].transform.position, transform.rotation);
-        asteriod.transform.parent = map.transform;
+        GameObject asteroidBelt = Instantiate(asterPrefab, asterBeltSpawns[randomAsterBelt].transform.position, transform.rotation);
+        asteroidBelt.transform.parent = map.transform;
     }
 }

@@ -31,8 +31,8 @@ public class Mine : MonoBehaviour
         {
             // Decremented before Destroy so the spawner can place another mine.
             Minespawn.minenumber--;
-            GameObject vfx2 = Instantiate(explosion, transform.position, transform.rotation);
-            Destroy(vfx2, 2);
+            GameObject vfx = Instantiate(explosion, transform.position, transform.rotation);
+            Destroy(vfx, 2);
             Destroy(gameObject);
         }
 
@@ -67,8 +67,8 @@ public class Mine : MonoBehaviour
         }
          // Shared by every collision branch, so a mine is counted out exactly once here.
          Minespawn.minenumber--;
-         GameObject vfx2 = Instantiate(explosion, transform.position, transform.rotation);
-         Destroy(vfx2, 2);
+         GameObject vfx = Instantiate(explosion, transform.position, transform.rotation);
+         Destroy(vfx, 2);
          Destroy(gameObject);
          enabled = false;
         

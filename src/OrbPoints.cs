@@ -39,8 +39,8 @@ public class OrbPoints : MonoBehaviour
             {
                orbspawn.Orb3Count--; 
             }
-            ParticleSystem vfx2 = Instantiate(DeathEffect, transform.position, Quaternion.identity);
-            Destroy(vfx2.gameObject, 2);
+            ParticleSystem vfx = Instantiate(DeathEffect, transform.position, Quaternion.identity);
+            Destroy(vfx.gameObject, 2);
             // Orbs destroyed by non-player damage give no experience.
             if(HitByPlayer)
             {

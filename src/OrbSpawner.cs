@@ -23,24 +23,24 @@ public class OrbSpawner : MonoBehaviour
         while(Orb1Count < Orb1Max)
         {
             Vector3 spawnPos = new Vector3(Random.Range(0f, 200f), Random.Range(0f,200f),0);
-            GameObject Orbb1 = Instantiate(Orb1, spawnPos, transform.rotation);
+            GameObject newOrb = Instantiate(Orb1, spawnPos, transform.rotation);
             // Clones are activated, so an inactive template object can be used.
-            Orbb1.SetActive(true);
+            newOrb.SetActive(true);
             Orb1Count = Orb1Count + 1;
         }
         while(Orb2Count < Orb2Max)
         {
             Vector3 spawnPos = new Vector3(Random.Range(0f, 200f), Random.Range(0f, 200f), 0);
-            GameObject Orbb2 = Instantiate(Orb2, spawnPos, transform.rotation);
-            Orbb2.SetActive(true);
+            GameObject newOrb = Instantiate(Orb2, spawnPos, transform.rotation);
+            newOrb.SetActive(true);
             Orb2Count = Orb2Count + 1;
 
         }
         while(Orb3Count < Orb3Max)
         {
             Vector3 spawnPos = new Vector3(Random.Range(0f, 200f), Random.Range(0f, 200f), 0);
-            GameObject Orbb3 = Instantiate(Orb3, spawnPos, transform.rotation);
-            Orbb3.SetActive(true);
+            GameObject newOrb = Instantiate(Orb3, spawnPos, transform.rotation);
+            newOrb.SetActive(true);
             Orb3Count = Orb3Count + 1;
         }
     }
@@ -74,21 +74,21 @@ public class OrbSpawner : MonoBehaviour
     void orb1spawn()
     {
         Vector3 spawnPos = new Vector3(Random.Range(0f, 200f), Random.Range(0f, 200f), 0);
-        GameObject Orbb1 = Instantiate(Orb1, spawnPos, transform.rotation);
-        Orbb1.SetActive(true);
+        GameObject newOrb = Instantiate(Orb1, spawnPos, transform.rotation);
+        newOrb.SetActive(true);
     }
 
     void orb2spawn()
     {
         Vector3 spawnPos = new Vector3(Random.Range(0f, 200f), Random.Range(0f, 200f), 0);
-        GameObject Orbb2 = Instantiate(Orb2, spawnPos, transform.rotation);
-        Orbb2.SetActive(true);
+        GameObject newOrb = Instantiate(Orb2, spawnPos, transform.rotation);
+        newOrb.SetActive(true);
     }
 
     void orb3spawn()
     {
         Vector3 spawnPos = new Vector3(Random.Range(0f, 200f), Random.Range(0f, 200f), 0);
-        GameObject Orbb3 = Instantiate(Orb3, spawnPos, transform.rotation);
-        Orbb3.SetActive(true);
+        GameObject newOrb = Instantiate(Orb3, spawnPos, transform.rotation);
+        newOrb.SetActive(true);
     }
 }

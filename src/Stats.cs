@@ -61,7 +61,7 @@ public class Stats : MonoBehaviour {
     int healthuptimes;
     int speeduptimes;
     int damageuptimes;
-    int RoGuptimes;
+    int RoFuptimes;
     int BSpeeduptimes;
     int Regenuptimes;
 
@@ -189,8 +189,8 @@ public class Stats : MonoBehaviour {
     /// </summary>
     void Death()
     {
-        GameObject s = GameObject.FindGameObjectWithTag("Player");
-        s.GetComponent<Stats>().xp += 200;
+        GameObject player = GameObject.FindGameObjectWithTag("Player");
+        player.GetComponent<Stats>().xp += 200;
         ParticleSystem particles = Instantiate(DeathEffect, transform.position, Quaternion.identity);
         Destroy(particles.gameObject, 1f);
         Destroy(gameObject);
@@ -244,7 +244,7 @@ public class Stats : MonoBehaviour {
 
     public void RoFIncrease()
     {
-        if (upgradepoints > 0 && RoGuptimes < 7)
+        if (upgradepoints > 0 && RoFuptimes < 7)
         {
             RoFwidth += 17;
             upgradepoints--;
@@ -252,7 +252,7 @@ public class Stats : MonoBehaviour {
             // between shots.
             spell.firerate -= .05f;
             RoFup.sizeDelta = new Vector2(RoFwidth, 15);
-            RoGuptimes++;
+            RoFuptimes++;
             ass.Play();
         }
     }

@@ -11,14 +11,14 @@ public class Tutorial : MonoBehaviour {
     public GameObject upgradePoints;
     public GameObject goodJob;
 
-    bool done;
-    bool done2;
-    bool done3;
+    bool moveDone;
+    bool shootDone;
+    bool upgradeDone;
 
     void Update () {
         if (start.activeSelf == false)
         {
-            if (WASDtoMove.activeSelf == false && done == false)
+            if (WASDtoMove.activeSelf == false && moveDone == false)
             {
                 WASDtoMove.SetActive(true);
             }
@@ -28,23 +28,23 @@ public class Tutorial : MonoBehaviour {
                 if (Input.GetKeyDown("w") || Input.GetKeyDown("a") || Input.GetKeyDown("s") || Input.GetKeyDown("d"))
                 {
                     WASDtoMove.SetActive(false);
-                    done = true;
+                    moveDone = true;
                 }
             }
 
-            if (WASDtoMove.activeSelf == false && done == true && done2 == false)
+            if (WASDtoMove.activeSelf == false && moveDone == true && shootDone == false)
             {
                 clicktoShoot.SetActive(true);
             }
             if (clicktoShoot.activeSelf == true && Input.GetMouseButton(0))
             {
                 clicktoShoot.SetActive(false);
-                done2 = true;
+                shootDone = true;
             }
 
             // Level above the points left means at least one point has been spent, so the hint is
             // done.
-            if (Stats.Level > 0 && done3 == false)
+            if (Stats.Level > 0 && upgradeDone == false)
             {
                 upgradePoints.SetActive(true);
                 if (Stats.Level > Stats.upgradepoints)
@@ -52,7 +52,7 @@ public class Tutorial : MonoBehaviour {
                     upgradePoints.SetActive(false);
                     goodJob.SetActive(true);
                     Destroy(goodJob, 3f);
-                    done3 = true;
+                    upgradeDone = true;
                 }
             }
         }
